@@ -4,6 +4,7 @@ using GALREVAN.Framework.OneTimePassword;
 using GALREVAN.Identity.DB.Entities;
 using System.Security.Authentication;
 using GALREVAN.Identity._2FA;
+using System.Threading.Channels;
 
 namespace GALREVAN.Identity._2FAEmail;
 
@@ -16,9 +17,11 @@ public class Email2FaProvider : ITwoFactorAuthenticationProvider
     /// </summary>
     private int TimeStep = 300;
 
-    public Email2FaProvider()
-    {
+    private readonly ChannelWriter<EmailSendingEvent> EmailChannel;
 
+    public Email2FaProvider(ChannelWriter<EmailSendingEvent> emailChannel)
+    {
+        EmailChannel = emailChannel;
     }
 
     /// <summary>
@@ -55,5 +58,6 @@ public class Email2FaProvider : ITwoFactorAuthenticationProvider
                                                                        "SendingEmail",
                                                                        DateTime.Now
                                                                     );
+        await EmailChannel.WriteAsync(emailSendingEvent);
     }
 }

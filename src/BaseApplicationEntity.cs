@@ -1,0 +1,6 @@
+namespace GALREVAN.Framework.Entities;
+
+public class BaseApplicationEntity
+{
+    public Guid ApplicationId { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace GALREVAN.Identity._2FA;
+
+public interface ITwoFactorAuthenticationProvider
+{
+}
