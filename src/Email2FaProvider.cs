@@ -1,5 +1,4 @@
 using GALREVAN.EmailService.Models.IntegrationEvents;
-using GALREVAN.Framework.Entities;
 using GALREVAN.Framework.OneTimePassword;
 using GALREVAN.Identity.DB.Entities;
 using System.Security.Authentication;
@@ -49,7 +48,7 @@ public class Email2FaProvider : ITwoFactorAuthenticationProvider
         string otp = GenerateOtp(user);
 
         EmailSendingEvent emailSendingEvent = new EmailSendingEvent(
-                                                                       ((BaseApplicationEntity)user).ApplicationId,
+                                                                       user.ApplicationId,
                                                                        "noreply@mail.example",
                                                                        user.Email,
                                                                        (user.UserName + " " + "OTP"),
