@@ -51,7 +51,7 @@ public class Email2FaProvider : ITwoFactorAuthenticationProvider
                                                                        user.ApplicationId,
                                                                        "noreply@mail.example",
                                                                        user.Email,
-                                                                       (user.UserName + " " + "OTP"),
+                                                                       user.UserName + " OTP",
                                                                        otp,
                                                                        Guid.NewGuid(),
                                                                        "SendingEmail",
